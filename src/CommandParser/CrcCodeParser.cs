@@ -58,9 +58,7 @@ namespace MivaDex.StarCommandManager.CommandParser
                     // little-endian machine, so 0x12 0x34 gives 0x1234.
                     var intValue = data.Skip(i + 6).Take(2).Reverse().ToArray();
 
-                    // ToInt16 is signed, so values of 0x8000 and above come out negative in the
-                    // int.
-                    Value = BitConverter.ToInt16(intValue, 0);
+                    Value = BitConverter.ToUInt16(intValue, 0);
 
                     return new ParseResult(ParseStatus.Success, new Range(i, 8));
                 }
