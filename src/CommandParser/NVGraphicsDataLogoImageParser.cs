@@ -71,7 +71,7 @@ namespace MivaDex.StarCommandManager.CommandParser {
             // response without logo
             // ESC GS ) L 03 00 33 K1 K2
             // LF NUL
-            for(int i = 0; i <= length - 9; i++) {
+            for(int i = 0; i <= length - 11; i++) {
                 if((result[i + 0] == 0x1B) &&
                    (result[i + 1] == 0x1D) &&
                    (result[i + 2] == 0x29) &&
@@ -94,7 +94,7 @@ namespace MivaDex.StarCommandManager.CommandParser {
 
                     int fixedLengthForParsing = 15; // header before logo data
                     int fixedLengthAfterData = 2; // LF + NUL
-                    if(length < fixedLengthForParsing) { break; }
+                    if(length < i + fixedLengthForParsing) { break; }
 
                     // Width and height are little-endian 16-bit values: bytes 10 and 11 give
                     // width, 12 and 13 give height.
@@ -103,12 +103,10 @@ namespace MivaDex.StarCommandManager.CommandParser {
                     // Each row takes whole bytes. Example: width 100, height 50 gives 13 * 50 =
                     // 650 data bytes, plus 15 header and 2 trailer bytes, 667 in all.
                     this.dataLength = ( width + 7 ) / 8 * height + fixedLengthForParsing + fixedLengthAfterData;
-                    if(length < this.dataLength) { break; }
+                    if(length < i + this.dataLength) { break; }
 
                     start = i + 15; // logo (1-bit) data begins here
-                    // End is worked out from the buffer start and not from i, so it holds only
-                    // when the reply begins at offset 0.
-                    end = this.dataLength - 1; // NUL
+                    end = i + this.dataLength - 1; // NUL
 
                     if((result[end - 1] == 0x0A) && // LF
                        (result[end] == 0x00)) { // NUL
