@@ -69,7 +69,7 @@ namespace MivaDex.StarCommandManager.CommandParser
             }
             var array = data.ToArray();
             
-            for (int i = 0; i <= length - 8; i++)
+            for (int i = 0; i <= length - 9; i++)
             {
                 if ((array[i] == 0x1b)
                     && (array[i + 1] == 0x1d)
@@ -84,9 +84,7 @@ namespace MivaDex.StarCommandManager.CommandParser
                     int d2 = array[i + 6] * 0x10000;
                     int d3 = array[i + 7] * 0x1000000;
                     this.Length = d0 + d1 + d2 + d3;
-                    // This compares against the full array length, not against length or the start
-                    // offset i.
-                    if (array.Length < this.Length + 8)
+                    if (array.Length < i + this.Length + 8)
                     {
                         return new ParseResult(ParseStatus.Incomplete);
                     }
