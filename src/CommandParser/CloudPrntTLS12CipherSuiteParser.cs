@@ -55,7 +55,7 @@ namespace MivaDex.StarCommandManager.CommandParser
                         // An empty reply succeeds but leaves the level unset, so the getter still
                         // throws.
                         return new ParseResult(ParseStatus.Success, new Range(i, 10));
-                    }else if(response[i + 9] == 0x0A && response[i + 10] == 0x00)
+                    }else if(i + 11 <= length && response[i + 9] == 0x0A && response[i + 10] == 0x00)
                     {
                         // The raw byte is stored as the level, so the value ranges from 0 to 255.
                         TLS12CipherSuiteLevel = response[i + 8];

@@ -55,7 +55,7 @@ namespace MivaDex.StarCommandManager.CommandParser
                         // still throws afterwards.
                         return new ParseResult(ParseStatus.Success, new Range(i, 10));
                     }
-                    else if (response[i + 9] == 0x0A && response[i + 10] == 0x00)
+                    else if (i + 11 <= length && response[i + 9] == 0x0A && response[i + 10] == 0x00)
                     {
                         // Only 0x01 means enabled.
                         IsEnableTLS13 = (response[i + 8] == 0x01);
