@@ -38,7 +38,7 @@ namespace MivaDex.StarCommandManager.Tests
 
         private static byte[] Reply(string function, string value)
         {
-            return Join(Hex("1B 1D 29 4E 02 00"), Hex(function), Hex("01"), Hex(value), Hex("0A 00"));
+            return Reply(function, Hex(value));
         }
 
         private static byte[] Reply(string function, byte[] value)
