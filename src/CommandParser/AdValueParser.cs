@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using MivaDex.StarCommandManager.Command;
@@ -121,7 +122,7 @@ namespace MivaDex.StarCommandManager.CommandParser
                     }
 
                     double convertNumber;
-                    if (!double.TryParse(number, out convertNumber))
+                    if (!double.TryParse(number, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out convertNumber))
                     {
                         // Text that is not a number counts as a definite failure, not an
                         // incomplete frame.
@@ -129,9 +130,8 @@ namespace MivaDex.StarCommandManager.CommandParser
                     }
                     this.AdValue = convertNumber;
 
-                    // The returned range covers only the number bytes, not the header or the
-                    // terminator.
-                    return new ParseResult(ParseStatus.Success, new Range(firstIndex, endIndex - firstIndex + 1));
+                    // The returned range covers the header, the number bytes and the terminator.
+                    return new ParseResult(ParseStatus.Success, new Range(i, endIndex - firstIndex + 8));
                 }
             }
 

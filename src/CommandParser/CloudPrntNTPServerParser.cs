@@ -59,8 +59,10 @@ namespace MivaDex.StarCommandManager.CommandParser
                 {
                     if (response[i + 8] == 0x0A && response[i + 9] == 0x00)
                     {
-                        // A bare header plus terminator is accepted as success without setting
-                        // either property, so both getters still throw afterwards.
+                        // A bare header plus terminator has no flag, so it reads as no custom
+                        // server, like a flag other than 0x01.
+                        IsEnableCustomNTPServer = false;
+                        CustomNTPServer = string.Empty;
                         return new ParseResult(ParseStatus.Success, new Range(i, 10));
                     }
                     else
@@ -84,9 +86,9 @@ namespace MivaDex.StarCommandManager.CommandParser
                                 // When the flag is not 0x01, any text that was sent is dropped and
                                 // an empty string is stored.
                                 CustomNTPServer = IsEnableCustomNTPServer ? Encoding.ASCII.GetString(value) : string.Empty;
-                                // index - 9 equals i. The length covers flag, text and terminator
-                                // but not the 8-byte header, so it is 5 in the example above.
-                                return new ParseResult(ParseStatus.Success, new Range(index - 9, finishIndex - index + 3));
+                                // index - 9 equals i. The length covers the 8-byte header, flag,
+                                // text and terminator, so it is 13 in the example above.
+                                return new ParseResult(ParseStatus.Success, new Range(index - 9, finishIndex - index + 12));
                             }
                         }
 

@@ -65,9 +65,9 @@ namespace MivaDex.StarCommandManager.CommandParser
                                 finishIndex = j - 2;
                                 var value = data.Skip(index).Take(finishIndex - index + 1).ToArray();
                                 Password = Encoding.ASCII.GetString(value);
-                                // index - 8 equals i. The length is text plus 2 and excludes the
-                                // header, so "abc" at i = 0 gives Range(0, 5).
-                                return new ParseResult(ParseStatus.Success, new Range(index - 8, finishIndex - index + 3));
+                                // index - 8 equals i. The length is the 8-byte header, the text and
+                                // the 2 terminator bytes, so "abc" at i = 0 gives Range(0, 13).
+                                return new ParseResult(ParseStatus.Success, new Range(index - 8, finishIndex - index + 11));
                             }
                         }
 

@@ -55,7 +55,7 @@ namespace MivaDex.StarCommandManager.CommandParser
 
                         // The low byte comes first, so bytes 0x2C 0x01 give 44 + 1 * 256 = 300.
                         PollingTime = (value1 + (value2 * 256));
-                        return new ParseResult(ParseStatus.Success, new Range(i, 11));
+                        return new ParseResult(ParseStatus.Success, new Range(i, 12));
                     }
                 }
             }

@@ -73,9 +73,9 @@ namespace MivaDex.StarCommandManager.CommandParser
                                 var serviceUrl = data.Skip(index).Take(finishIndex - index + 1).ToArray();
                                 ServiceUrl = Encoding.ASCII.GetString(serviceUrl);
 
-                                // The range starts at i, but its length, text plus 2, does not
-                                // include the 8-byte header.
-                                return new ParseResult(ParseStatus.Success, new Range(index - 8, finishIndex - index + 3));
+                                // The range starts at i and covers the 8-byte header, the text and
+                                // the 2 terminator bytes.
+                                return new ParseResult(ParseStatus.Success, new Range(index - 8, finishIndex - index + 11));
                             }
                         }
                         return new ParseResult(ParseStatus.Incomplete);

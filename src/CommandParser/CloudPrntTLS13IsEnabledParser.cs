@@ -51,8 +51,8 @@ namespace MivaDex.StarCommandManager.CommandParser
                     if (response[i + 8] == 0x0A && response[i + 9] == 0x00)
                     {
 
-                        // An empty reply succeeds without setting IsEnableTLS13, so the getter
-                        // still throws afterwards.
+                        // An empty reply has no 0x01 flag, so TLS 1.3 reads as not enabled.
+                        IsEnableTLS13 = false;
                         return new ParseResult(ParseStatus.Success, new Range(i, 10));
                     }
                     else if (i + 11 <= length && response[i + 9] == 0x0A && response[i + 10] == 0x00)

@@ -72,9 +72,9 @@ namespace MivaDex.StarCommandManager.CommandParser
 
                                 var value = data.Skip(index).Take(finishIndex - index + 1).ToArray();
                                 UserName = Encoding.ASCII.GetString(value);
-                                // index - 8 equals i. The length is the name plus the 2 terminator
-                                // bytes; the header is not counted.
-                                return new ParseResult(ParseStatus.Success, new Range(index - 8, finishIndex - index + 3));
+                                // index - 8 equals i. The length is the 8-byte header, the name and
+                                // the 2 terminator bytes.
+                                return new ParseResult(ParseStatus.Success, new Range(index - 8, finishIndex - index + 11));
                             }
                         }
 

@@ -40,7 +40,7 @@ namespace MivaDex.StarCommandManager.CommandParser {
                     // rejected.
                     State = (LedState)System.Enum.ToObject(typeof(LedState), result[i + 5]);
 
-                    return new ParseResult(ParseStatus.Success, new Range(i, 7));
+                    return new ParseResult(ParseStatus.Success, new Range(i, 8));
                 }
             }
 

@@ -52,9 +52,8 @@ namespace MivaDex.StarCommandManager.CommandParser {
                     byte[] buffer = data.Skip(i + 6).Take(4).Reverse().ToArray();
                     Value = BitConverter.ToInt32(buffer, 0);
 
-                    // Only the six header bytes are checked, and the range counts 8 of the ten
-                    // bytes read.
-                    return new ParseResult(ParseStatus.Success, new Range(i, 8));
+                    // Only the six header bytes are checked; the range counts all ten bytes read.
+                    return new ParseResult(ParseStatus.Success, new Range(i, 10));
                 }
             }
 

@@ -52,8 +52,7 @@ namespace MivaDex.StarCommandManager.CommandParser {
                     // gets stored without error.
                     State = (MediaInitState)Enum.ToObject(typeof(MediaInitState), result[i + 7]);
 
-                    // The range count here is 9 while the frame spans ten bytes.
-                    return new ParseResult(ParseStatus.Success, new Range(i, 9));
+                    return new ParseResult(ParseStatus.Success, new Range(i, 10));
                 }
             }
 

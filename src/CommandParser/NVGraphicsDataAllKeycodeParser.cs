@@ -74,9 +74,9 @@ namespace MivaDex.StarCommandManager.CommandParser {
                 KeyCodeList.Add( keyCode );
             }
 
-            // The range begins at the first code byte and ends at the LF, leaving the header and
-            // the NUL outside it.
-            return new ParseResult( ParseStatus.Success, new Range( start, end - start + 1 ) );
+            // The range begins at the header, nine bytes before the first code byte, and ends at
+            // the NUL.
+            return new ParseResult( ParseStatus.Success, new Range( start - 9, end - start + 11 ) );
         }
     }
 }

@@ -89,7 +89,7 @@ namespace MivaDex.StarCommandManager.CommandParser {
                        start = i + 9;
                        end = i + 10;
 
-                       return new ParseResult( ParseStatus.Success, new Range( start, end - start ) );
+                       return new ParseResult( ParseStatus.Success, new Range( start - 9, end - start + 10 ) );
                     }
 
                     int fixedLengthForParsing = 15; // header before logo data
@@ -142,7 +142,8 @@ namespace MivaDex.StarCommandManager.CommandParser {
             CommandResponseData = logoData;
             Bitmap = logoImage;
 
-            return new ParseResult(ParseStatus.Success, new Range(start, end - start));
+            // The range runs from the header, 15 bytes before the logo data, to the NUL.
+            return new ParseResult(ParseStatus.Success, new Range(start - 15, end - start + 16));
         }
     }
 }

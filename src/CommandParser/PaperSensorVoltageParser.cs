@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using MivaDex.StarCommandManager.Command;
@@ -123,18 +124,18 @@ namespace MivaDex.StarCommandManager.CommandParser
                         return new ParseResult(ParseStatus.Incomplete);
                     }
                     double resultNumber;
-                    // TryParse uses the current culture, so the decimal separator the reply uses
-                    // must match it.
-                    if (!double.TryParse(resultString, out resultNumber))
+                    // The invariant culture reads the printer's '.' as the decimal point on any
+                    // host.
+                    if (!double.TryParse(resultString, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out resultNumber))
                     {
                         return new ParseResult(ParseStatus.Failure);
                     }
                     Voltage = resultNumber;
                     Duty = array[i + 4];
-                    // The returned range covers only the value text, not the header or the LF NUL
+                    // The returned range covers the six-byte header, the value text and the LF NUL
                     // ending.
                     return new ParseResult(ParseStatus.Success,
-                                           new Range(resultIndex, lastIndex - resultIndex + 1));
+                                           new Range(i, lastIndex - resultIndex + 9));
                 }
             }
 

@@ -120,8 +120,8 @@ namespace MivaDex.StarCommandManager.CommandParser
                     break;
                 }
             }
-            // The range covers only the list text, not the header or the LF NUL ending.
-            return new ParseResult(ParseStatus.Success, new Range(resultIndex, resultLastIndex - resultIndex + 1));
+            // The range covers the nine bytes before the list, the list text and the LF NUL ending.
+            return new ParseResult(ParseStatus.Success, new Range(resultIndex - 9, resultLastIndex - resultIndex + 12));
         }
 
         private List<PrinerInterfaceListInformation> _informationList;

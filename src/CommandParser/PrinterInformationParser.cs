@@ -123,8 +123,8 @@ namespace MivaDex.StarCommandManager.CommandParser
                     break;
                 }
             }
-            // The range covers only the item text, not the header or the LF NUL ending.
-            return new ParseResult(ParseStatus.Success, new Range(resultIndex, resultLastIndex - resultIndex + 1));
+            // The range covers the seven-byte header, the item text and the LF NUL ending.
+            return new ParseResult(ParseStatus.Success, new Range(resultIndex - 7, resultLastIndex - resultIndex + 10));
         }
 
         private Dictionary<PrinterInformation, string> _informations;

@@ -92,7 +92,7 @@ namespace MivaDex.StarCommandManager.CommandParser
                     // stated length.
                     var jsonRawData = data.Skip(i + 9).Take(this.Length - 1).ToArray();
                     JsonContent = Encoding.ASCII.GetString(jsonRawData);
-                    return new ParseResult(ParseStatus.Success);
+                    return new ParseResult(ParseStatus.Success, new Range(i, this.Length + 8));
                 }
             }
 

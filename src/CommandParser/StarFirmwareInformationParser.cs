@@ -101,9 +101,8 @@ namespace MivaDex.StarCommandManager.CommandParser
             }
             Name = name;
             Version = version;
-            // Unlike the other parsers, the range also covers the four header bytes, but still not
-            // the LF NUL ending.
-            return new ParseResult(ParseStatus.Success, new Range(resultIndex - 4, resultLastIndex - resultIndex + 3));
+            // The range covers the four header bytes, the text and the LF NUL ending.
+            return new ParseResult(ParseStatus.Success, new Range(resultIndex - 4, resultLastIndex - resultIndex + 7));
         }
     }
 }

@@ -80,15 +80,13 @@ namespace MivaDex.StarCommandManager.Tests
             var trustLevel = new CloudPrntHTTPSTrustLevelParser();
             Assert.Equal(ParseStatus.Success, Parse(trustLevel, Reply("8D", "")));
             Assert.Throws<InvalidOperationException>(() => trustLevel.HttpsTrustLevel);
-            var ntp = new CloudPrntNTPServerParser();
-            Assert.Equal(ParseStatus.Success, Parse(ntp, Reply("8F", "")));
-            Assert.Throws<InvalidOperationException>(() => ntp.CustomNTPServer);
+            var ntp = Answer(new CloudPrntNTPServerParser(), "1B 1D 29 4E 02 00 8F 01", Reply("8F", ""));
+            Assert.False(ntp.IsEnableCustomNTPServer);
+            Assert.Equal("", ntp.CustomNTPServer);
             var tls12 = new CloudPrntTLS12CipherSuiteParser();
             Assert.Equal(ParseStatus.Success, Parse(tls12, Reply("91", "")));
             Assert.Throws<InvalidOperationException>(() => tls12.TLS12CipherSuiteLevel);
-            var tls13 = new CloudPrntTLS13IsEnabledParser();
-            Assert.Equal(ParseStatus.Success, Parse(tls13, Reply("93", "")));
-            Assert.Throws<InvalidOperationException>(() => tls13.IsEnableTLS13);
+            Assert.False(Answer(new CloudPrntTLS13IsEnabledParser(), "1B 1D 29 4E 02 00 93 01", Reply("93", "")).IsEnableTLS13);
 
             Assert.Equal(ParseStatus.Incomplete, Parse(new CloudPrntPollingTimeParser(), Reply("87", "")));
         }

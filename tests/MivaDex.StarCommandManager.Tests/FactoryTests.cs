@@ -1,3 +1,4 @@
+using System.Globalization;
 using Xunit;
 using MivaDex.StarCommandManager.Command;
 using MivaDex.StarCommandManager.CommandParser;
@@ -40,6 +41,22 @@ namespace MivaDex.StarCommandManager.Tests
             var nearEnd = Answer(new PaperNearEndSensorVoltageParser(0x50), "1B 3F 2C 41 50 00", Join(Hex("1B 3F 2C 40 50 00"), Ascii("3"), Hex("0A 00")));
 
             Assert.Equal(3, nearEnd.Voltage);
+        }
+
+        [Fact]
+        public void Sensors_ReadThePrintersDecimalPointUnderACommaCulture()
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(1.5, Answer(new PaperEndSensorVoltageParser(0x50), "1B 3F 2C 40 50 00", Join(Hex("1B 3F 2C 40 50 00"), Ascii("1.5"), Hex("0A 00"))).Voltage);
+                Assert.Equal(1.5, Answer(new AdValueParser(AdType.VM), "1B 3F 44 30 00", Join(Hex("1B 3F 44 30 00"), Ascii("1.5"), Hex("0A 00"))).AdValue);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]

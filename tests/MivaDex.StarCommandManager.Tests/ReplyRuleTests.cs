@@ -17,6 +17,8 @@ namespace MivaDex.StarCommandManager.Tests
             yield return Case(() => new PrinterInformationParser(), Join(Hex("1B 1D 29 49 01 00 31"), Ascii("PrHwV=1.0"), Hex("0A 00")));
             yield return Case(() => new PrinerInterfaceListInformationParser(), Join(Hex("1B 1D 29 49 03 00 33 00 00"), Ascii("BT"), Hex("0A 00")));
             yield return Case(() => new CloudPrntServiceURLParser(), Join(Hex("1B 1D 29 4E 02 00 85 01"), Ascii("http://a"), Hex("0A 00")));
+            yield return Case(() => new CloudPrntUserNameParser(), Join(Hex("1B 1D 29 4E 02 00 89 01"), Ascii("user"), Hex("0A 00")));
+            yield return Case(() => new CloudPrntPasswordParser(), Join(Hex("1B 1D 29 4E 02 00 8B 01"), Ascii("pw"), Hex("0A 00")));
             yield return Case(() => new CloudPrntNTPServerParser(), Join(Hex("1B 1D 29 4E 02 00 8F 01 01"), Ascii("ntp"), Hex("0A 00")));
             yield return Case(() => new CloudPrntPollingTimeParser(), Hex("1B 1D 29 4E 02 00 87 01 2C 01 0A 00"));
             yield return Case(() => new CloudPrntTLS12CipherSuiteParser(), Hex("1B 1D 29 4E 02 00 91 01 03 0A 00"));
@@ -26,6 +28,7 @@ namespace MivaDex.StarCommandManager.Tests
             yield return Case(() => new NVGraphicsDataLogoImageParser { KeyCode = "2A" }, Hex("00 00 1B 1D 29 4C 03 00 33 32 41 00 08 00 01 00 00 80 0A 00"));
             yield return Case(() => new NVGraphicsDataLogoImageParser { KeyCode = "2A" }, Hex("00 00 1B 1D 29 4C 03 00 33 32 41 0A 00"));
             yield return Case(() => new MaintenanceCounterPermanentValueParser(), Hex("1B 1D 4D 00 00 00 00 00 00 01 1B 1D 4D 00 00 01 00 00 00 02 1B 1D 4D 00 00 02 00 00 00 03"));
+            yield return Case(() => new MediaInitStateParser(), Hex("1B 1D 29 69 01 00 31 01 0A 00"));
             yield return Case(() => new DhcpConditionParser(), Hex("1B 3F 41 31 00 31 0A 00"));
             yield return Case(() => new PaperEndSensorVoltageParser(0x50), Join(Hex("1B 3F 2C 40 50 00"), Ascii("1.5"), Hex("0A 00")));
             yield return Case(() => new AdValueParser(AdType.VM), Join(Hex("1B 3F 44 30 00"), Ascii("12"), Hex("0A 00")));
@@ -38,7 +41,7 @@ namespace MivaDex.StarCommandManager.Tests
 
         [Theory]
         [MemberData(nameof(WholeReplies))]
-        public void Parse_IsIncompleteUntilTheWholeReplyIsIn(Func<Parser> create, byte[] reply)
+        public void Parse_IsIncompleteUntilTheWholeReplyIsInThenCoversIt(Func<Parser> create, byte[] reply)
         {
             var parser = create();
 
@@ -46,7 +49,10 @@ namespace MivaDex.StarCommandManager.Tests
             {
                 Assert.Equal(ParseStatus.Incomplete, parser.Parse(reply.Take(length).ToArray(), length).State);
             }
-            Assert.Equal(ParseStatus.Success, Parse(parser, reply));
+            var result = parser.Parse(reply, reply.Length);
+            Assert.Equal(ParseStatus.Success, result.State);
+            Assert.Equal(Array.IndexOf(reply, (byte)0x1B), result.Range.Start);
+            Assert.Equal(reply.Length, result.Range.Start + result.Range.Count);
         }
 
         public static IEnumerable<object[]> RepliesForAnotherTarget()
