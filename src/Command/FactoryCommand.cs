@@ -89,7 +89,7 @@ namespace MivaDex.StarCommandManager.Command
         {
             // The adjust commands differ only in the fourth byte: 0x30 for paper-end, 0x31 for
             // near-end, 0x32 for gap.
-            return new byte[] { 0x1B, 0x3F, 0x2C, (byte)0x30, 0x00 };
+            return new byte[] { 0x1B, 0x3F, 0x2C, 0x30, 0x00 };
         }
 
         /// <summary>
@@ -105,7 +105,7 @@ namespace MivaDex.StarCommandManager.Command
         /// <returns>紙切れセンサの電圧調整を要求するコマンド</returns>
         public static byte[] CreateAdjustPaperNearEndSensor()
         {
-            return new byte[] { 0x1B, 0x3F, 0x2C, (byte)0x31, 0x00 };
+            return new byte[] { 0x1B, 0x3F, 0x2C, 0x31, 0x00 };
         }
 
         /// <summary>
@@ -121,7 +121,7 @@ namespace MivaDex.StarCommandManager.Command
         /// <returns>ギャップセンサの電圧調整を要求するコマンド</returns>
         public static byte[] CreateAdjustPaperGapSensor()
         {
-            return new byte[] { 0x1B, 0x3F, 0x2C, (byte)0x32, 0x00 };
+            return new byte[] { 0x1B, 0x3F, 0x2C, 0x32, 0x00 };
         }
 
         /// <summary>
@@ -141,7 +141,7 @@ namespace MivaDex.StarCommandManager.Command
         {
             // The voltage requests use 0x40, 0x41 and 0x42 in the same sensor order as the adjust
             // commands. The duty value is truncated to its low byte.
-            return new byte[] { 0x1B, 0x3F, 0x2C, (byte)0x40, (byte)duty, 0x00 };
+            return new byte[] { 0x1B, 0x3F, 0x2C, 0x40, (byte)duty, 0x00 };
         }
 
         /// <summary>
@@ -159,7 +159,7 @@ namespace MivaDex.StarCommandManager.Command
         /// <returns>紙切れセンサの電圧を取得する要求するコマンド</returns>
         public static byte[] CreateRequestPaperNearEndSensorVoltage(int duty)
         {
-            return new byte[] { 0x1B, 0x3F, 0x2C, (byte)0x41, (byte)duty, 0x00 };
+            return new byte[] { 0x1B, 0x3F, 0x2C, 0x41, (byte)duty, 0x00 };
         }
 
         /// <summary>
@@ -177,7 +177,7 @@ namespace MivaDex.StarCommandManager.Command
         /// <returns>ギャップセンサの電圧を取得する要求するコマンド</returns>
         public static byte[] CreateRequestPaperGapSensorVoltage(int duty)
         {
-            return new byte[] { 0x1B, 0x3F, 0x2C, (byte)0x42, (byte)duty, 0x00 };
+            return new byte[] { 0x1B, 0x3F, 0x2C, 0x42, (byte)duty, 0x00 };
         }
 
         /// <summary>

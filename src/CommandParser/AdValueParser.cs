@@ -15,7 +15,7 @@ namespace MivaDex.StarCommandManager.CommandParser
         /// <summary>
         /// 応答データを要求するコマンドのリストを取得する。
         /// </summary>
-        public override System.Collections.Generic.IReadOnlyList<byte> RequestCommands
+        public override IReadOnlyList<byte> RequestCommands
         {
             get
             {

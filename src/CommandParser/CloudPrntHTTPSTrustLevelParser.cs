@@ -66,14 +66,14 @@ namespace MivaDex.StarCommandManager.CommandParser
                     {
                         // The 10-byte form has no level byte. It returns Success without setting
                         // HttpsTrustLevel, so reading HttpsTrustLevel afterwards throws.
-                        return new ParseResult(ParseStatus.Success, new Range(i, (10)));
+                        return new ParseResult(ParseStatus.Success, new Range(i, 10));
                     }
                     // ESC/POS
                     if ((i + 11) <= receivedData.Length && receivedData[i + 9].Equals(0x0A) && receivedData[i + 10].Equals(0x00))
                     {
                         // The level is the raw byte before LF NUL.
                         HttpsTrustLevel = receivedData[i + 8];
-                        return new ParseResult(ParseStatus.Success, new Range(i, (11)));
+                        return new ParseResult(ParseStatus.Success, new Range(i, 11));
                     }
                 }
             }

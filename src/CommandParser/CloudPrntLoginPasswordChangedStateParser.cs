@@ -89,7 +89,7 @@ namespace MivaDex.StarCommandManager.CommandParser
                         IsLoggedIn = false;
                         IsChanged = false;
 
-                        return new ParseResult(ParseStatus.Success, new Range(i, (10)));
+                        return new ParseResult(ParseStatus.Success, new Range(i, 10));
                     }
 
                     // ログインコマンド
@@ -98,7 +98,7 @@ namespace MivaDex.StarCommandManager.CommandParser
                         IsLoggedIn = true;
                         IsChanged = receivedData[i + 8].Equals(0x01);
 
-                        return new ParseResult(ParseStatus.Success, new Range(i, (11)));
+                        return new ParseResult(ParseStatus.Success, new Range(i, 11));
                     }
 
                 }

@@ -61,8 +61,6 @@ namespace MivaDex.StarCommandManager.CommandParser
 
             var receivedData = data.ToArray();
 
-            int tempIndex = 0;
-
             // At least 11 bytes are needed, so the complete frame must be in the buffer before
             // Success. Split reads return Incomplete until then.
             for (int i = 0; i <= (length - 11); i++)
@@ -74,9 +72,8 @@ namespace MivaDex.StarCommandManager.CommandParser
                 {
                     // Only 0x01 means logged in. Any other byte is reported as not logged in.
                     IsLoggedIn = receivedData[i + 8].Equals(0x01);
-                    tempIndex = 11;
 
-                    return new ParseResult(ParseStatus.Success, new Range(i, tempIndex));
+                    return new ParseResult(ParseStatus.Success, new Range(i, 11));
                 }
             }
             return new ParseResult(ParseStatus.Incomplete);

@@ -50,11 +50,8 @@ namespace MivaDex.StarCommandManager.CommandParser
                     }
                     else if (i + 11 < response.Length && response[i + 10] == 0x0A && response[i + 11] == 0x00)
                     {
-                        var value1 = response[i + 8];
-                        var value2 = response[i + 9];
-
                         // The low byte comes first, so bytes 0x2C 0x01 give 44 + 1 * 256 = 300.
-                        PollingTime = (value1 + (value2 * 256));
+                        PollingTime = response[i + 8] + (response[i + 9] * 256);
                         return new ParseResult(ParseStatus.Success, new Range(i, 12));
                     }
                 }

@@ -105,7 +105,7 @@ namespace MivaDex.StarCommandManager.CommandParser {
                     this.dataLength = ( width + 7 ) / 8 * height + fixedLengthForParsing + fixedLengthAfterData;
                     if(length < i + this.dataLength) { break; }
 
-                    start = i + 15; // logo (1-bit) data begins here
+                    start = i + fixedLengthForParsing; // logo (1-bit) data begins here
                     end = i + this.dataLength - 1; // NUL
 
                     if((result[end - 1] == 0x0A) && // LF

@@ -128,7 +128,7 @@ namespace MivaDex.StarCommandManager.CommandParser
 
         static PrinerInterfaceListInformationParser()
         {
-            var parserInformationDictionary = new Dictionary<PrinerInterfaceListInformation, string>
+            interfaceNameDictionary = new Dictionary<PrinerInterfaceListInformation, string>
             {
                 {PrinerInterfaceListInformation.USB_A, "USB-A"},
                 {PrinerInterfaceListInformation.USB_A_AOA, "USB-A-AOA"},
@@ -142,7 +142,6 @@ namespace MivaDex.StarCommandManager.CommandParser
                 {PrinerInterfaceListInformation.Bluetooth, "BT"},
                 {PrinerInterfaceListInformation.WLan,"WLAN"},
             };
-            interfaceNameDictionary = parserInformationDictionary;
         }
     }
 }

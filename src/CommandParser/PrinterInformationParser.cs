@@ -131,7 +131,7 @@ namespace MivaDex.StarCommandManager.CommandParser
 
         static PrinterInformationParser()
         {
-            var parserInformationDictionary = new Dictionary<string, PrinterInformation>
+            targetStingDictionary = new Dictionary<string, PrinterInformation>
             {
                 {"PrHwV=", PrinterInformation.HardwareVersion},
                 {"PrErL=", PrinterInformation.ErrorLog},
@@ -168,7 +168,6 @@ namespace MivaDex.StarCommandManager.CommandParser
                 {"WLanFwV=",PrinterInformation.WirelessLanFirmwareVersion},
                 {"PrMdL=",PrinterInformation.PrinterModel},
             };
-            targetStingDictionary = parserInformationDictionary;
         }
     }
 }
