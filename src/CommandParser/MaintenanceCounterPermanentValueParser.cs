@@ -3,10 +3,10 @@ using MivaDex.StarCommandManager.Command;
 
 namespace MivaDex.StarCommandManager.CommandParser {
     /// <summary>
-    /// Area is never assigned here, so it keeps the enum's default value.
+    /// Counters of the Permanent area are requested and matched.
     /// </summary>
     public class MaintenanceCounterPermanentValueParser : MaintenanceCounterValueParser {
         protected override MaintenanceCounterArea Area { get { return _Area; } }
-        private readonly MaintenanceCounterArea _Area;
+        private readonly MaintenanceCounterArea _Area = MaintenanceCounterArea.Permanent;
     }
 }

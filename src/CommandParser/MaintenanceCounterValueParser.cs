@@ -40,9 +40,8 @@ namespace MivaDex.StarCommandManager.CommandParser {
         private MaintenanceCounterComponentValueParser[] Parsers { get { return _Parsers; } }
 
         /// <summary>
-        /// Area is read here, inside the base constructor, before the derived class's field
-        /// initializers have run, so derived Area values set by initializers are not yet visible at
-        /// this point.
+        /// Area is read here, inside the base constructor; the derived class's field initializers
+        /// have already run, so its Area is set.
         /// </summary>
         public MaintenanceCounterValueParser() {
             List<MaintenanceCounterComponentValueParser> parsers = new List<MaintenanceCounterComponentValueParser>();

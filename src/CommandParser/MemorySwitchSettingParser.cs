@@ -37,8 +37,8 @@ namespace MivaDex.StarCommandManager.CommandParser {
         private MemorySwitchComponentSettingParser[] Parsers { get { return _Parsers; } }
 
         /// <summary>
-        /// Area is read during the base constructor, before the derived class's field initializers
-        /// have run.
+        /// Area is read during the base constructor; the derived class's field initializers have
+        /// already run, so its Area is set.
         /// </summary>
         public MemorySwitchSettingParser() {
             List<MemorySwitchComponentSettingParser> parsers = new List<MemorySwitchComponentSettingParser>();
