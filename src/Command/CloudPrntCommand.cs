@@ -230,9 +230,9 @@ namespace MivaDex.StarCommandManager.Command
             // The value is split into low and high bytes in little-endian order. For example, 500
             // gives 0xF4 0x01. Values above 65535 lose their upper bits in the cast, and negative
             // values produce wrapped bytes.
-            int lowBit = pollingTime % 256;
-            int highBit = pollingTime / 256;
-            commands.AddRange(new byte[] { (byte)lowBit, (byte)highBit });
+            int lowByte = pollingTime % 256;
+            int highByte = pollingTime / 256;
+            commands.AddRange(new byte[] { (byte)lowByte, (byte)highByte });
             return commands.ToArray();
         }
 

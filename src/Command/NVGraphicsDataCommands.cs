@@ -46,9 +46,9 @@ namespace MivaDex.StarCommandManager.Command
             // beyond the second are ignored, and each char is cast to a byte, so only values up to
             // 0xFF survive. For example, "2A" becomes 0x32 0x41.
             char[] chars = keycode.ToCharArray();
-            byte number1 = (byte)chars[0];
-            byte number2 = (byte)chars[1];
-            return new byte[] { 0x1B, 0x1D, 0x29, 0x4C, 0x03, 0x00, 0x33, number1, number2 };
+            byte keyCode1 = (byte)chars[0];
+            byte keyCode2 = (byte)chars[1];
+            return new byte[] { 0x1B, 0x1D, 0x29, 0x4C, 0x03, 0x00, 0x33, keyCode1, keyCode2 };
         }
     }
 }

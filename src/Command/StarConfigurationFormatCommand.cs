@@ -34,11 +34,11 @@ namespace MivaDex.StarCommandManager.Command
             int length = starConfigFormat.Count() + 1;
             // This length field is four bytes, little-endian. For example, 300 bytes of config
             // give a length of 301, sent as 2D 01 00 00.
-            int bit1 = length % 256;
-            int bit2 = (length / 256) % 256;
-            int bit3 = (length / 65536) % 256;
-            int bit4 = (length / 16777216) % 256;
-            commands.AddRange(new byte[] { (byte)bit1, (byte)bit2, (byte)bit3, (byte)bit4, 0x30 });
+            int byte1 = length % 256;
+            int byte2 = (length / 256) % 256;
+            int byte3 = (length / 65536) % 256;
+            int byte4 = (length / 16777216) % 256;
+            commands.AddRange(new byte[] { (byte)byte1, (byte)byte2, (byte)byte3, (byte)byte4, 0x30 });
             commands.AddRange(starConfigFormat);
             return commands.ToArray();
         }

@@ -31,15 +31,15 @@ namespace MivaDex.StarCommandManager.CommandParser
             protected set { _value = value; }
         }
 
-        private readonly CrcArea _type;
+        private readonly CrcArea _area;
         public CrcArea Area
         {
-            get { return _type; }
+            get { return _area; }
         }
 
         public CrcCodeParser(CrcArea area)
         {
-            _type = area;
+            _area = area;
         }
 
         public override ParseResult Parse(IEnumerable<byte> data, int length)
@@ -56,9 +56,9 @@ namespace MivaDex.StarCommandManager.CommandParser
                 {
                     // The two bytes are big-endian. Reversing them suits BitConverter on a
                     // little-endian machine, so 0x12 0x34 gives 0x1234.
-                    var intValue = data.Skip(i + 6).Take(2).Reverse().ToArray();
+                    var valueBytes = data.Skip(i + 6).Take(2).Reverse().ToArray();
 
-                    Value = BitConverter.ToUInt16(intValue, 0);
+                    Value = BitConverter.ToUInt16(valueBytes, 0);
 
                     return new ParseResult(ParseStatus.Success, new Range(i, 8));
                 }

@@ -15,7 +15,7 @@ namespace MivaDex.StarCommandManager.CommandParser
         /// <summary>
         /// Maps each key prefix, including its '=', to the information it carries.
         /// </summary>
-        private static readonly IReadOnlyDictionary<string, PrinterInformation> targetStingDictionary;
+        private static readonly IReadOnlyDictionary<string, PrinterInformation> targetStringDictionary;
 
         private readonly IReadOnlyList<byte> _commands = PrinterInformationCommand.CreateRequestInformation().ToList();
         public override IReadOnlyList<byte> RequestCommands
@@ -100,24 +100,24 @@ namespace MivaDex.StarCommandManager.CommandParser
             // dropped.
             Informations = new Dictionary<PrinterInformation, string>();
 
-            var interfaceStrings = informationString.Split(',');
+            var itemStrings = informationString.Split(',');
 
-            foreach (var interfaceString in interfaceStrings)
+            foreach (var itemString in itemStrings)
             {
-                foreach (var keyValue in targetStingDictionary)
+                foreach (var keyValue in targetStringDictionary)
                 {
                     var targetString = keyValue.Key;
                     var information = keyValue.Value;
 
                     // Keys are matched as prefixes with the culture-sensitive StartsWith, and the
                     // first match wins.
-                    if (!interfaceString.StartsWith(targetString))
+                    if (!itemString.StartsWith(targetString))
                     {
                         continue;
                     }
 
                     // Trailing NULs are cut off the value; for "PrHwV=1.0\0" the value is "1.0".
-                    var value = interfaceString.Substring(targetString.Length).TrimEnd('\0');
+                    var value = itemString.Substring(targetString.Length).TrimEnd('\0');
                     // Add throws if the same key appears twice in one reply.
                     Informations.Add(information, value);
                     break;
@@ -131,7 +131,7 @@ namespace MivaDex.StarCommandManager.CommandParser
 
         static PrinterInformationParser()
         {
-            targetStingDictionary = new Dictionary<string, PrinterInformation>
+            targetStringDictionary = new Dictionary<string, PrinterInformation>
             {
                 {"PrHwV=", PrinterInformation.HardwareVersion},
                 {"PrErL=", PrinterInformation.ErrorLog},
